@@ -1,0 +1,86 @@
+using UnityEngine;
+
+/// <summary>
+/// A moving piece slides along x or z until tapped, then falls onto the stack.
+/// </summary>
+public class Cube : MonoBehaviour
+{
+	private AudioSource mAudioSource;
+
+	private Transform mTransform;
+
+	private bool mIsActive = true;
+
+	private void Start()
+	{
+		mTransform = GetComponent<Transform>();
+		mAudioSource = GetComponent<AudioSource>();
+	}
+
+	private void FixedUpdate()
+	{
+		if (!GameManager.mGameisovew && mIsActive)
+		{
+			if (GameManager.mIsLeftCube)
+			{
+				// Movement is per second: at 3 units per second it crosses 7 units in about 2.3
+				// seconds.
+				mTransform.position += new Vector3(3f * Time.deltaTime, 0f, 0f);
+			}
+			else
+			{
+				mTransform.position -= new Vector3(0f, 0f, 3f * Time.deltaTime);
+			}
+			// Past 7 on x or below -7 on z counts as a miss, and the next piece is requested.
+			if (mTransform.position.x > 7f || mTransform.position.z < -7f)
+			{
+				GameManager.mMissCube = true;
+				GameManager.mNextCube = true;
+				UnityEngine.Object.Destroy(base.gameObject);
+			}
+		}
+		// A piece dropping below -3 ends the game even if it was never tapped.
+		if (!GameManager.mGameisovew && mTransform.position.y < -3f)
+		{
+			GameManager.mGameisovew = true;
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+
+	private void OnMouseDown()
+	{
+		if (!GameManager.mGameisovew && !pause.mOnPause)
+		{
+			mIsActive = false;
+			GetComponent<Rigidbody>().useGravity = true;
+			GameManager.mNextCube = true;
+		}
+	}
+
+	private void OnCollisionEnter(Collision colissin)
+	{
+		float y = colissin.collider.transform.position.y;
+		if (y > camera1.mMaxY)
+		{
+			camera1.mMaxY = y;
+			camera1.mIsChange = true;
+		}
+		if (toggleSound.mSound && base.gameObject.tag.Equals("burger"))
+		{
+			mAudioSource.Play();
+		}
+		// Scoring happens once per piece; retagging it to "fall" stops repeat collisions from
+		// scoring again and lets later pieces land on it.
+		if (base.gameObject.tag.Equals("burger") && (colissin.collider.tag.Equals("fall") || colissin.collider.tag.Equals("freeze")))
+		{
+			GameManager.mChangeScore = true;
+			GameManager.mShotX = mTransform.position.x;
+			GameManager.mShotZ = mTransform.position.z;
+			base.gameObject.tag = "fall";
+		}
+		if (colissin.collider.tag.Equals("ground"))
+		{
+			GameManager.mGameisovew = true;
+		}
+	}
+}

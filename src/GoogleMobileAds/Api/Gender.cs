@@ -1,0 +1,15 @@
+namespace GoogleMobileAds.Api
+{
+	using UnityEngine;
+
+	// Specified the gender.
+	public enum Gender
+	{
+		/// <summary>
+		/// Unknown comes first, so it is the default value, 0.
+		/// </summary>
+		Unknown,
+		Male,
+		Female
+	};
+}
