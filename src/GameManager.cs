@@ -136,7 +136,7 @@ public class GameManager : MonoBehaviour
                 PlayerPrefs.SetInt("record", mRecord);
                 mRecordText.text = "" + mRecord;
                 if (Social.localUser.authenticated)
-                    Social.ReportScore(mRecord, "LEADERBOARD_HIGHEST_SCORE_ID", (bool success) => { });
+                    Social.ReportScore(mRecord, GPGSIds.leaderboard_max_tower_height, (bool success) => { });
             }
         }
         if (mNextCube) //Создаем кубы, если можно
@@ -262,9 +262,9 @@ public class GameManager : MonoBehaviour
         mGameOverScreen.GetComponent<RectTransform>().transform.localPosition = new Vector3(0f, 0f, 0f);
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore(mCurrentCoins, "LEADERBOARD_COINS_ID", (bool success) => { });
+            Social.ReportScore(mCurrentCoins, GPGSIds.leaderboard_max_earning_of_coins, (bool success) => { });
             if (mScores > 20 && !mMissCube)
-                Social.ReportProgress("ACHIEVEMENT_TRUE_SHOT_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_dont_miss_anything, 100.0f, (bool success) => { });
         }
     }
 
@@ -273,13 +273,13 @@ public class GameManager : MonoBehaviour
         if (Social.localUser.authenticated)
         {
             if (mScores >= 100)
-                Social.ReportProgress("ACHIEVEMENT_HEIGHT_SHOT_100_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_height_100, 100.0f, (bool success) => { });
             if (mScores >= 150)
-                Social.ReportProgress("ACHIEVEMENT_HEIGHT_SHOT_150_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_height_150, 100.0f, (bool success) => { });
             if (mScores >= 200)
-                Social.ReportProgress("ACHIEVEMENT_HEIGHT_SHOT_200_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_height_200, 100.0f, (bool success) => { });
             if (mScores >= 250)
-                Social.ReportProgress("ACHIEVEMENT_HEIGHT_SHOT_250_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_height_250, 100.0f, (bool success) => { });
             if (mCurrentCoins >= 100)
                 Social.ReportProgress("ACHIEVEMENT_COINS_100_ID", 100.0f, (bool success) => { });
             if (mCurrentCoins >= 200)
