@@ -38,8 +38,11 @@ namespace UnityEngine
 			callback(true);
 		}
 
+		/// <summary>Keeps each achievement's progress; the first unlock shows a line, as Play Games does.</summary>
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
+			if (progress >= 100.0 && !(achievements.TryGetValue(achievementID, out double kept) && kept >= 100.0))
+				Console.WriteLine("Play Games: achievement unlocked " + achievementID);
 			achievements[achievementID] = progress;
 			callback(true);
 		}

@@ -79,7 +79,7 @@ public class GameTests : Session
 	public void AchievementsForHeightCoinsAndNoMiss()
 	{
 		Run("tap Play");
-		while (Text("Score") != "100")
+		for (int i = 0; i < 110 && Text("Score") != "100"; i++)
 			Drop();
 		Drop(3f);
 		string kept = Run("tap Exit", "tap Achievements");
@@ -94,14 +94,19 @@ public class GameTests : Session
 	{
 		Run("tap Play");
 		var coins = new List<string>();
-		foreach (float offset in new[] { 0.029f, 0.031f, 0.099f, 0.101f, 0.199f, 0.201f })
+		// Left pieces vary x and right ones z; the second game swaps the values between the sides.
+		foreach (float[] offsets in new[] { new[] { 0.029f, 0.031f, 0.099f, 0.101f, 0.199f, 0.201f }, new[] { 0.031f, 0.029f, 0.101f, 0.099f, 0.201f, 0.199f } })
 		{
-			Vector3 p = Piece().transform.position;
-			Piece().transform.position = GameManager.mIsLeftCube ? new Vector3(offset, p.y, 0f) : new Vector3(0f, p.y, offset);
-			coins.Add(Run("tap FULLSCREENTOUCH", "wait 1").Split('\n').FirstOrDefault(l => l.EndsWith("!")) + Text("Coins"));
+			foreach (float offset in offsets)
+			{
+				Vector3 p = Piece().transform.position;
+				Piece().transform.position = GameManager.mIsLeftCube ? new Vector3(offset, p.y, 0f) : new Vector3(0f, p.y, offset);
+				coins.Add(Run("tap FULLSCREENTOUCH", "wait 1").Split('\n').FirstOrDefault(l => l.EndsWith("!")) + Text("Coins"));
+			}
+			Run("tap Repeat");
 		}
-		Assert.Equal(new[] { "Awesome!5", "Perfect!8", "Perfect!11", "Nice!13", "Nice!15", "16" }, coins);
-		Assert.Equal(16, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(new[] { "Awesome!5", "Perfect!8", "Perfect!11", "Nice!13", "Nice!15", "16", "Perfect!3", "Awesome!8", "Nice!10", "Perfect!13", "14", "Nice!16" }, coins);
+		Assert.Equal(32, PlayerPrefs.GetInt("coins"));
 	}
 
 	[Fact]

@@ -89,30 +89,31 @@ public class ShopTests : Session
 		for (int i = 0; i < 5; i++)
 			Run("tap Left", "wait 1");
 		var prices = new List<string>();
-		for (int level = 1; level <= 8; level++)
+		var unlocks = new List<string>();
+		for (int bought = 1; bought <= 12; bought++)
 		{
-			Assert.Equal("" + level, Text("FreezeLevel"));
-			prices.Add(Text("Buy"));
-			Buy();
-			Assert.Equal(level, PlayerPrefs.GetInt("s12"));
+			if (bought <= 8)
+			{
+				Assert.Equal("" + bought, Text("FreezeLevel"));
+				prices.Add(Text("Buy"));
+			}
+			foreach (string line in Buy().Split('\n'))
+				if (line.StartsWith("Play Games: achievement unlocked "))
+					unlocks.Add(bought + " " + line.Substring(33));
+			if (bought == 8)
+			{
+				Assert.Equal("8", Text("FreezeLevel"));
+				Assert.Equal(0f, At("Purchased").x);
+				Run("key escape", "tap Shop");
+			}
+			else if (bought > 8)
+				Run("tap Right", "wait 1");
 		}
 		Assert.Equal(new[] { "Buy 500", "Buy 800", "Buy 1200", "Buy 1500", "Buy 2000", "Buy 2500", "Buy 3000", "Buy 4000" }, prices);
-		Assert.Equal(4500, PlayerPrefs.GetInt("coins"));
-		Assert.Equal("8", Text("FreezeLevel"));
-		Assert.Equal(0f, At("Purchased").x);
-		Run("tap Right", "wait 1");
-		for (int i = 0; i < 4; i++)
-			Run("tap Left", "wait 1");
-		string eight = Run("key escape", "tap Achievements");
-		Assert.Contains(GPGSIds.achievement_freeze_3_lvl, eight);
-		Assert.Contains(GPGSIds.achievement_freeze_5_lvl, eight);
-		Assert.Contains(GPGSIds.achievement_freeze_8_lvl, eight);
-		Assert.Contains(GPGSIds.achievement_unlock_8_ingredients, eight);
-		Assert.DoesNotContain(GPGSIds.achievement_unlock_12_ingredients, eight);
-		Run("tap Shop");
-		for (int i = 0; i < 4; i++)
-			Run("tap Right", "wait 1", "tap Buy", "tap Yes", "wait 1");
-		Assert.Contains(GPGSIds.achievement_unlock_12_ingredients, Run("key escape", "tap Achievements"));
+		Assert.Equal(8, PlayerPrefs.GetInt("s12"));
+		Assert.Equal(2500, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(new[] { "3 " + GPGSIds.achievement_freeze_3_lvl, "5 " + GPGSIds.achievement_freeze_5_lvl, "8 " + GPGSIds.achievement_unlock_8_ingredients,
+			"8 " + GPGSIds.achievement_freeze_8_lvl, "12 " + GPGSIds.achievement_unlock_12_ingredients }, unlocks);
 	}
 
 	[Fact]
