@@ -241,7 +241,7 @@ public class Host
 	{
 		var shot = Obj(name);
 		Add<shotimagehide>(shot);
-		clips[Add<Animator>(shot)] = (bool_, value) =>
+		clips[Add<Animator>(shot)] = (_, value) =>
 		{
 			if (value)
 			{
