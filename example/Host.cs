@@ -172,7 +172,8 @@ public class Host
 
 	void Menu()
 	{
-		Add<GoogleP>(Obj("GoogleP"), "mAdmobBannerId", "ca-app-pub-0000000000000000/0000000000");
+		Add<GoogleP>(Obj("GoogleP"), "mAdmobAppId", "ca-app-pub-0000000000000000~0000000000",
+			"mAdmobBannerId", "ca-app-pub-0000000000000000/0000000000");
 		var coins = Add<Text>(Obj("Coins"));
 		Add<MenuManger>(Obj("MenuManger"), "mCoinsText", coins);
 		Button<GORepeatButton>("Play");

@@ -4,6 +4,7 @@ using UnityEngine;
 
 public class GoogleP : MonoBehaviour
 {
+    public string mAdmobAppId;
     public string mAdmobBannerId;
 
     public static GoogleP Instance { get; set; }
@@ -12,29 +13,29 @@ public class GoogleP : MonoBehaviour
 
     private void Awake()
     {
-        Instance = this;
         DontDestroyOnLoad(this);
         //Экземпляр игровых менеджеров
         if (FindObjectsOfType(GetType()).Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
+        Instance = this;
     }
 
     // Use this for initialization
     private void Start()
     {
+        //Активируем Google Play Games и включаем отладочный вывод
+        PlayGamesPlatform.Activate();
+        PlayGamesPlatform.DebugLogEnabled = true;
+
+        //Логинимся 
+        Social.localUser.Authenticate((bool success) => { });
+
         if (PlayerPrefs.GetInt("s0") == 0)
         {
-            //Активируем Google Play Games и включаем отладочный вывод
-            PlayGamesPlatform.Activate();
-            PlayGamesPlatform.DebugLogEnabled = true;
-
-            //Логинимся 
-            Social.localUser.Authenticate((bool success) => { });
-
-
-            MobileAds.Initialize(mAdmobBannerId);
+            MobileAds.Initialize(mAdmobAppId);
 
             //Создаем банер
             bannerView = new BannerView(mAdmobBannerId, AdSize.Banner, AdPosition.Top);

@@ -1,5 +1,5 @@
-// Stand-in for AdMob (GoogleMobileAds.Api), not the ad service: the banner prints a line when it is
-// shown or hidden, and keeps that state.
+// Stand-in for AdMob (GoogleMobileAds.Api), not the ad service: it prints the app id it starts for, and
+// the banner prints a line when it is shown or hidden, and keeps that state.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -8,6 +8,7 @@ namespace GoogleMobileAds.Api
 	{
 		public static void Initialize(string appId)
 		{
+			Console.WriteLine("AdMob started for the app " + appId);
 		}
 	}
 

@@ -314,13 +314,12 @@ namespace UnityEngine
 			Objects.RemoveAll(o => !o.keep);
 		}
 
-		/// <summary>A new run: no objects, no saves, nobody signed in, time running.</summary>
+		/// <summary>A new start of the game: no objects, nobody signed in, time running; the saves stay.</summary>
 		public static void Reset()
 		{
 			Objects.Clear();
 			SceneToLoad = null;
 			later.Clear();
-			PlayerPrefs.Values.Clear();
 			Time.timeScale = 1f;
 			Input.Pressed = KeyCode.None;
 			Social.Reset();

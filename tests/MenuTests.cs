@@ -7,6 +7,7 @@ public class MenuTests : Session
 	public void MenuShowsCoinsSignsInAndShowsTheBanner()
 	{
 		Assert.Contains("Play Games: signed in", started);
+		Assert.Contains("AdMob started for the app ca-app-pub-0000000000000000~0000000000", started);
 		Assert.Contains("AdMob banner shown at the Top", started);
 		PlayerPrefs.SetInt("coins", 42);
 		Run("tap Shop", "key escape");

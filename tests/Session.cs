@@ -12,15 +12,24 @@ using Xunit;
 public abstract class Session
 {
 	readonly StringWriter output = new StringWriter();
-	readonly Host host;
+	Host host;
 	/// <summary>What the start printed.</summary>
 	protected readonly string started;
 
 	protected Session()
 	{
 		Console.SetOut(output);
+		PlayerPrefs.Values.Clear();
 		host = new Host();
 		started = output.ToString();
+	}
+
+	/// <summary>Starts the game again with the saves kept, and returns what the start printed.</summary>
+	protected string Restart()
+	{
+		int from = output.GetStringBuilder().Length;
+		host = new Host();
+		return output.ToString().Substring(from);
 	}
 
 	/// <summary>Runs the commands and returns what they printed.</summary>

@@ -129,7 +129,7 @@ public class ShopTests : Session
 	[Fact]
 	public void PaidAnswersAddCoinsOnceAndRemoveAds()
 	{
-		Run("tap Shop", "tap Left", "wait 1", "tap Left", "wait 1", "tap Left", "wait 1");
+		Run("tap Shop", "key escape", "tap Shop", "tap Left", "wait 1", "tap Left", "wait 1", "tap Left", "wait 1");
 		UnityPurchasing.PayNextPurchase();
 		Run("tap BuyReal", "wait 1");
 		Run("tap BuyReal", "wait 1");
@@ -139,6 +139,9 @@ public class ShopTests : Session
 		Assert.Contains("AdMob banner hidden", Run("tap BuyReal", "wait 1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("s0"));
 		Assert.Equal(0f, At("Purchased").x);
+		string restarted = Restart();
+		Assert.Contains("Play Games: signed in", restarted);
+		Assert.DoesNotContain("AdMob", restarted);
 	}
 
 	[Fact]
