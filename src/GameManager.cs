@@ -281,13 +281,13 @@ public class GameManager : MonoBehaviour
             if (mScores >= 250)
                 Social.ReportProgress(GPGSIds.achievement_height_250, 100.0f, (bool success) => { });
             if (mCurrentCoins >= 100)
-                Social.ReportProgress("ACHIEVEMENT_COINS_100_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_coins_100, 100.0f, (bool success) => { });
             if (mCurrentCoins >= 200)
-                Social.ReportProgress("ACHIEVEMENT_COINS_200_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_coins_200, 100.0f, (bool success) => { });
             if (mCurrentCoins >= 300)
-                Social.ReportProgress("ACHIEVEMENT_COINS_300_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_coins_300, 100.0f, (bool success) => { });
             if (mCurrentCoins >= 500)
-                Social.ReportProgress("ACHIEVEMENT_COINS_500_ID", 100.0f, (bool success) => { });
+                Social.ReportProgress(GPGSIds.achievement_coins_500, 100.0f, (bool success) => { });
         }
     }
 
