@@ -19,7 +19,7 @@ public class Cube : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		if (!GameManager.mGameisovew && mIsActive)
+		if (!GameManager.mGameIsOver && mIsActive)
 		{
 			if (GameManager.mIsLeftCube)
 			{
@@ -40,16 +40,16 @@ public class Cube : MonoBehaviour
 			}
 		}
 		// A piece dropping below -3 ends the game even if it was never tapped.
-		if (!GameManager.mGameisovew && mTransform.position.y < -3f)
+		if (!GameManager.mGameIsOver && mTransform.position.y < -3f)
 		{
-			GameManager.mGameisovew = true;
+			GameManager.mGameIsOver = true;
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 	}
 
 	private void OnMouseDown()
 	{
-		if (!GameManager.mGameisovew && !pause.mOnPause)
+		if (!GameManager.mGameIsOver && !pause.mOnPause)
 		{
 			mIsActive = false;
 			GetComponent<Rigidbody>().useGravity = true;
@@ -80,7 +80,7 @@ public class Cube : MonoBehaviour
 		}
 		if (colissin.collider.tag.Equals("ground"))
 		{
-			GameManager.mGameisovew = true;
+			GameManager.mGameIsOver = true;
 		}
 	}
 }

@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour
     private int mTotalCoins;
 
     public static bool mChangeScore = false;
-    public static bool mGameisovew = false;
+    public static bool mGameIsOver = false;
     private bool mNextScore = true;
     public static bool mMissCube = false;
     public static float mShotX;
@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour
         mShotX = 0;
         mShotZ = 0;
         mChangeScore = false;
-        mGameisovew = false;
+        mGameIsOver = false;
         mNextCube = false;
         mIsLeftCube = true;
         mAudioSource = GetComponent<AudioSource>();
@@ -118,11 +118,11 @@ public class GameManager : MonoBehaviour
 
     private void Update()
     {
-        if (mGameisovew && mGORun)
+        if (mGameIsOver && mGORun)
         {
             gameOver();
         }
-        if (mChangeScore && !mGameisovew)
+        if (mChangeScore && !mGameIsOver)
         {
             mChangeScore = false;
             mScores++; // Увеличиваем счет

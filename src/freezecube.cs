@@ -17,7 +17,7 @@ public class freezecube : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		if (!GameManager.mGameisovew && mIsActive)
+		if (!GameManager.mGameIsOver && mIsActive)
 		{
 			if (GameManager.mIsLeftCube)
 			{
@@ -37,7 +37,7 @@ public class freezecube : MonoBehaviour
 
 	private void OnMouseDown()
 	{
-		if (!GameManager.mGameisovew && !pause.mOnPause)
+		if (!GameManager.mGameIsOver && !pause.mOnPause)
 		{
 			mIsActive = false;
 			GetComponent<Rigidbody>().useGravity = true;
@@ -57,7 +57,7 @@ public class freezecube : MonoBehaviour
 		if (colissin.collider.tag.Equals("ground"))
 		{
 			GameObject.Find("gameovertext").GetComponent<Text>().enabled = true;
-			GameManager.mGameisovew = true;
+			GameManager.mGameIsOver = true;
 		}
 		else
 		{
