@@ -57,9 +57,9 @@ public class Cube : MonoBehaviour
 		}
 	}
 
-	private void OnCollisionEnter(Collision colissin)
+	private void OnCollisionEnter(Collision collision)
 	{
-		float y = colissin.collider.transform.position.y;
+		float y = collision.collider.transform.position.y;
 		if (y > camera1.mMaxY)
 		{
 			camera1.mMaxY = y;
@@ -71,14 +71,14 @@ public class Cube : MonoBehaviour
 		}
 		// Scoring happens once per piece; retagging it to "fall" stops repeat collisions from
 		// scoring again and lets later pieces land on it.
-		if (base.gameObject.tag.Equals("burger") && (colissin.collider.tag.Equals("fall") || colissin.collider.tag.Equals("freeze")))
+		if (base.gameObject.tag.Equals("burger") && (collision.collider.tag.Equals("fall") || collision.collider.tag.Equals("freeze")))
 		{
 			GameManager.mChangeScore = true;
 			GameManager.mShotX = mTransform.position.x;
 			GameManager.mShotZ = mTransform.position.z;
 			base.gameObject.tag = "fall";
 		}
-		if (colissin.collider.tag.Equals("ground"))
+		if (collision.collider.tag.Equals("ground"))
 		{
 			GameManager.mGameIsOver = true;
 		}

@@ -45,16 +45,16 @@ public class freezecube : MonoBehaviour
 		}
 	}
 
-	private void OnCollisionEnter(Collision colissin)
+	private void OnCollisionEnter(Collision collision)
 	{
-		float y = colissin.collider.transform.position.y;
+		float y = collision.collider.transform.position.y;
 		// Raises the max height but leaves mIsChange unset, so the camera does not move on this
 		// hit.
 		if (y > camera1.mMaxY)
 		{
 			camera1.mMaxY = y;
 		}
-		if (colissin.collider.tag.Equals("ground"))
+		if (collision.collider.tag.Equals("ground"))
 		{
 			GameObject.Find("gameovertext").GetComponent<Text>().enabled = true;
 			GameManager.mGameIsOver = true;
@@ -63,7 +63,7 @@ public class freezecube : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 			// The piece it touches is tagged "fall" first, so the search below freezes it as well.
-			colissin.collider.tag = "fall";
+			collision.collider.tag = "fall";
 			GameObject.Find("FULLSCREENTOUCH").GetComponent<Animator>().SetBool("mSplash", true);
 			GameObject[] array = GameObject.FindGameObjectsWithTag("fall");
 			for (int i = 0; i < array.Length; i++)
