@@ -36,14 +36,14 @@ public class Cube : MonoBehaviour
 			{
 				GameManager.mMissCube = true;
 				GameManager.mNextCube = true;
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 		// A piece dropping below -3 ends the game even if it was never tapped.
 		if (!GameManager.mGameIsOver && mTransform.position.y < -3f)
 		{
 			GameManager.mGameIsOver = true;
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
@@ -65,18 +65,18 @@ public class Cube : MonoBehaviour
 			camera1.mMaxY = y;
 			camera1.mIsChange = true;
 		}
-		if (toggleSound.mSound && base.gameObject.tag.Equals("burger"))
+		if (toggleSound.mSound && gameObject.tag.Equals("burger"))
 		{
 			mAudioSource.Play();
 		}
 		// Scoring happens once per piece; retagging it to "fall" stops repeat collisions from
 		// scoring again and lets later pieces land on it.
-		if (base.gameObject.tag.Equals("burger") && (collision.collider.tag.Equals("fall") || collision.collider.tag.Equals("freeze")))
+		if (gameObject.tag.Equals("burger") && (collision.collider.tag.Equals("fall") || collision.collider.tag.Equals("freeze")))
 		{
 			GameManager.mChangeScore = true;
 			GameManager.mShotX = mTransform.position.x;
 			GameManager.mShotZ = mTransform.position.z;
-			base.gameObject.tag = "fall";
+			gameObject.tag = "fall";
 		}
 		if (collision.collider.tag.Equals("ground"))
 		{

@@ -30,7 +30,7 @@ public class freezecube : MonoBehaviour
 			if (mTransform.position.x > 7f || mTransform.position.z < -7f)
 			{
 				GameManager.mNextCube = true;
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -61,7 +61,7 @@ public class freezecube : MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			// The piece it touches is tagged "fall" first, so the search below freezes it as well.
 			collision.collider.tag = "fall";
 			GameObject.Find("FULLSCREENTOUCH").GetComponent<Animator>().SetBool("mSplash", true);
