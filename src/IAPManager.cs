@@ -74,18 +74,18 @@ public class IAPManager : MonoBehaviour, IStoreListener
         BuyProductID(PRODUCT_REMOVE_ADS);
     }
 
-    public string getPriceString(int ii)
+    public string getPriceString(int position)
     {
         string mPrice = "$";
         if (IsInitialized())
         {
-            if (ii == 0)
+            if (position == 0)
                 mPrice = m_StoreController.products.WithID(PRODUCT_REMOVE_ADS).metadata.localizedPrice.ToString();
-            else if (ii == 1)
+            else if (position == 1)
                 mPrice = m_StoreController.products.WithID(PRODUCT_2000_COINS).metadata.localizedPrice.ToString();
-            else if (ii == 2)
+            else if (position == 2)
                 mPrice = m_StoreController.products.WithID(PRODUCT_5000_COINS).metadata.localizedPrice.ToString();
-            else if (ii == 3)
+            else if (position == 3)
                 mPrice = m_StoreController.products.WithID(PRODUCT_12000_COINS).metadata.localizedPrice.ToString();
             else
                 mPrice = "$";
